@@ -71,9 +71,8 @@ public class Main : UnityEngine.MonoBehaviour
 				if (GlobalVars.sound) audio.PlayOneShot(click);
 				UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Credits"), new UnityEngine.Vector3(0.5f, -1, 9), UnityEngine.Quaternion.identity);
 			}
-			// The social buttons are hit-tested even while still inactive, so they respond before
-			// they appear.
-			if (twitter.HitTest(UnityEngine.Input.mousePosition)) UnityEngine.Application.OpenURL("http://www.twitter.com/sampledev"); else if (facebook.HitTest(UnityEngine.Input.mousePosition)) {
+			// The social buttons respond only once they have appeared.
+			if (twitter.gameObject.active && twitter.HitTest(UnityEngine.Input.mousePosition)) UnityEngine.Application.OpenURL("http://www.twitter.com/sampledev"); else if (facebook.gameObject.active && facebook.HitTest(UnityEngine.Input.mousePosition)) {
 				UnityEngine.Application.OpenURL("http://www.facebook.com/sampledev");
 			};
 		}

@@ -57,9 +57,12 @@ public class Tips : MonoBehaviour {
 	
 	/// <summary>
 	/// Modes 2 and 3 stay locked, with start hidden and an unlock notice shown, until the saved
-	/// level value is 3 or the "-2" value is 1. Once unlocked, start is not turned back on here.
+	/// level value is 3 or the "-2" value is 1. An unlocked mode shows start and hides both notices.
 	/// </summary>
 	public void SetMode(int mode){
+		start.gameObject.active = true;
+		unlock1.gameObject.active = false;
+		unlock2.gameObject.active = false;
 		switch (mode){
 		case 1:
 			gameMode.texture =mode1;

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy health: rocket and laser hits lower it; at 0 the enemy is tagged "Died" and removed a
+/// second later.
+/// </summary>
+public class Enemy : MonoBehaviour {
+	
+	public float health;
+	
+	public void RestRocketHealth(int damage){
+		RestHealth(damage);
+	}
+	
+	public void RestHealthLaser(float damage){
+		RestHealth(damage);
+	}
+	
+	void RestHealth(float damage){
+		if(tag == "Died")
+			return;
+		health -= damage;
+		if(health <= 0){
+			tag = "Died";
+			Destroy(gameObject, 1);
+		}
+	}
+	
+	// The hurt reaction when a laser first locks on.
+	public void ShowVaiVui(){
+		animation.Play("vaivui");
+	}
+}
