@@ -41,10 +41,14 @@ namespace UnityEngine
 		// Makes a GameObject an asset outside the scene: it never runs and Find does not see it.
 		public static GameObject Prefab(GameObject go)
 		{
+			foreach (Transform child in go.transform.children)
+			{
+				bool active = child.gameObject.isActive;
+				Prefab(child.gameObject).isActive = active;
+			}
 			go.prefab = true;
 			go.isActive = true;
 			objects.Remove(go);
-			foreach (Transform child in go.transform.children) Prefab(child.gameObject).isActive = child.gameObject.isActive;
 			return go;
 		}
 
