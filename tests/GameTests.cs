@@ -36,13 +36,7 @@ public class GameTests : SceneTest
 
 public class SellUpgradeMenuTests : SceneTest
 {
-	static SellUpgradeMenu Menu(GameObject picked)
-	{
-		GameObject.Find("Turrets").GetComponent<game>().activeObject = picked;
-		SellUpgradeMenu m = Activate(Fill(Script<SellUpgradeMenu>("SellUpgradeMenu")));
-		Host.Frame();
-		return m;
-	}
+	static SellUpgradeMenu Menu(GameObject picked) { return Opened<SellUpgradeMenu>(picked); }
 
 	[Fact]
 	public void ShowsCostsAndUpgradesOrSells()

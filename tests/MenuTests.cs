@@ -331,13 +331,7 @@ public class RateitTests : SceneTest
 
 public class TurretMenuTests : SceneTest
 {
-	static TurretMenu Menu(GameObject picked)
-	{
-		GameObject.Find("Turrets").GetComponent<game>().activeObject = picked;
-		TurretMenu m = Activate(Fill(Script<TurretMenu>("TurretMenu")));
-		Host.Frame();
-		return m;
-	}
+	static TurretMenu Menu(GameObject picked) { return Opened<TurretMenu>(picked); }
 
 	[Fact]
 	public void LightsWhatCashAffordsAndBuilds()

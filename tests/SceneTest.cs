@@ -175,6 +175,15 @@ public abstract class SceneTest
 		return Activate(g);
 	}
 
+	// A menu opened on what the player picked, as the level's selection does.
+	protected static T Opened<T>(GameObject picked) where T : Component
+	{
+		GameObject.Find("Turrets").GetComponent<game>().activeObject = picked;
+		T menu = Activate(Fill(Script<T>(typeof(T).Name)));
+		Host.Frame();
+		return menu;
+	}
+
 	protected static MyBase Castle(int flags)
 	{
 		MyBase c = Fill(Script<MyBase>("CastleCollider", typeof(AudioSource)));
