@@ -17,10 +17,8 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	void RestHealth(float damage){
-		if(tag == "Died")
-			return;
 		health -= damage;
-		if(health <= 0){
+		if(health <= 0 && tag != "Died"){
 			tag = "Died";
 			Destroy(gameObject, 1);
 		}
