@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy health: rocket and laser hits lower it; at 0 the enemy is tagged "Died" and removed a
+/// Enemy health: rocket, laser and arrow hits lower it; at 0 the enemy is tagged "Died" and removed a
 /// second later.
 /// </summary>
 public class Enemy : MonoBehaviour {
@@ -22,6 +22,13 @@ public class Enemy : MonoBehaviour {
 			tag = "Died";
 			Destroy(gameObject, 1);
 		}
+	}
+	
+	// A rigid arrow carries its damage in TurretProperties; non-rigid shots hurt through Rocket.
+	public void OnTriggerEnter(Collider col){
+		TurretProperties shot = col.GetComponent<TurretProperties>();
+		if(shot)
+			RestHealth(shot.damage);
 	}
 	
 	// The hurt reaction when a laser first locks on.

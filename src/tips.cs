@@ -60,6 +60,7 @@ public class Tips : MonoBehaviour {
 	/// level value is 3 or the "-2" value is 1. An unlocked mode shows start and hides both notices.
 	/// </summary>
 	public void SetMode(int mode){
+		GlobalVars.mode = mode;
 		start.gameObject.active = true;
 		unlock1.gameObject.active = false;
 		unlock2.gameObject.active = false;

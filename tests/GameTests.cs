@@ -110,7 +110,7 @@ public class TurretTests : SceneTest
 	public void ArbaletAimsLoadsAndFiresAfterItsBuildAnimation()
 	{
 		Application.LoadLevel("Level1");
-		Foe(new Vector3(3, 0, 0));
+		Enemy e = Foe(new Vector3(3, 0, 0), 15);
 		TurretControl t = Build("blue");
 		Assert.True(t.level1.active && !t.level2.active);
 		Assert.Equal(1, Count("UpgradeHelp(Clone)"));
@@ -124,6 +124,11 @@ public class TurretTests : SceneTest
 		Assert.Equal(10, bolt.GetComponent<TurretProperties>().damage);
 		Host.Run(2.1f);
 		Assert.Equal(t.waypoint3.position.x, bolt.transform.position.x, 3);
+		e.OnTriggerEnter(bolt.GetComponent<Collider>());
+		Assert.Equal(5, e.health);
+		Assert.Equal("ground", e.tag);
+		e.OnTriggerEnter(bolt.GetComponent<Collider>());
+		Assert.Equal("Died", e.tag);
 	}
 
 	[Fact]

@@ -172,6 +172,7 @@ public class TipsTests : SceneTest
 		PlayerPrefs.SetInt("Level1-2", 1);
 		t.SetMode(3);
 		Assert.True(t.start.gameObject.active && !t.unlock2.gameObject.active);
+		Assert.Equal(3, GlobalVars.mode);
 		Press(t.start);
 		Assert.Equal("Loading", Application.loadedLevelName);
 	}

@@ -115,7 +115,8 @@ public abstract class SceneTest
 
 	protected static GameObject Projectile(string name, bool rigid)
 	{
-		Rocket r = Script<Rocket>(name, typeof(TurretProperties));
+		// Only the rigid shot carries its damage in TurretProperties.
+		Rocket r = Script<Rocket>(name, rigid ? new[] { typeof(Collider), typeof(TurretProperties) } : new[] { typeof(Collider) });
 		r.isRigid = rigid;
 		r.rocketSpeed = 10;
 		r.selfDestructionTime = 3;
