@@ -115,8 +115,9 @@ public abstract class SceneTest
 
 	protected static GameObject Projectile(string name, bool rigid)
 	{
+		Rocket r = Script<Rocket>(name, typeof(Collider));
 		// Only the rigid shot carries its damage in TurretProperties.
-		Rocket r = Script<Rocket>(name, rigid ? new[] { typeof(Collider), typeof(TurretProperties) } : new[] { typeof(Collider) });
+		if (rigid) r.gameObject.AddComponent<TurretProperties>();
 		r.isRigid = rigid;
 		r.rocketSpeed = 10;
 		r.selfDestructionTime = 3;
