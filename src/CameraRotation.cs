@@ -42,7 +42,7 @@ public class CameraRotation : MonoBehaviour
             }
         }
         else if (game.levelName == "Level4" && !GlobalVars.gatesShowed && GlobalVars.mode == 1)       
-            if (Mathf.Round(transform.rotation.eulerAngles.y) == 150)
+            if (Mathf.Abs(transform.rotation.eulerAngles.y - 150) <= 1)
             {//показ подсказки
                 GlobalVars.gatesShowed = true;
                 Object instance = Instantiate(Resources.Load("DynamiteHelp"), new Vector3(-1.0f, 0.4f, 2.0f), Quaternion.identity);

@@ -142,11 +142,12 @@ public class MyBase : UnityEngine.MonoBehaviour
 	}
 	
 	public virtual   void SetFlag() {
-		// Extra flags are lost before base flags, each from the highest index down.
+		// Extra flags are lost before base flags, extra ones oldest first, base ones from the
+		// highest index down.
 		if (this.extraflagsCount > 0)
 		{
 			this.extraflagsCount--;
-			this.extraflags[this.extraflagsCount].gameObject.SetActiveRecursively(false);
+			this.extraflags[this.updateLevel - this.extraflagsCount - 1].gameObject.SetActiveRecursively(false);
 		}
 		else if (this.flagsCount > 0)
 		{
@@ -183,7 +184,7 @@ public class MyBase : UnityEngine.MonoBehaviour
 			if (!(((this.flagsCount * 1f) / (this.flagsLength * 1f)) <= 0.8f)) UnityEngine.PlayerPrefs.SetInt("Level" + GlobalVars.level, 3); else if (!(((this.flagsCount * 1f) / (this.flagsLength * 1f)) < 0.5f)) {
 				// A 2-star result does not overwrite a stored 3.
 				if (UnityEngine.PlayerPrefs.GetInt("Level" + GlobalVars.level) != 3) UnityEngine.PlayerPrefs.SetInt("Level" + GlobalVars.level, 2);
-			} else UnityEngine.PlayerPrefs.SetInt("Level" + GlobalVars.level, 1);
+			} else if (UnityEngine.PlayerPrefs.GetInt("Level" + GlobalVars.level) != 3 && UnityEngine.PlayerPrefs.GetInt("Level" + GlobalVars.level) != 2) UnityEngine.PlayerPrefs.SetInt("Level" + GlobalVars.level, 1);
 			// The next level, up to level 9, is unlocked with value 4 only if it has no record
 			// yet.
 			if (GlobalVars.level < 9 && UnityEngine.PlayerPrefs.GetInt("Level" + (GlobalVars.level + 1)) == 0)

@@ -134,7 +134,7 @@ public class TurretControl : MonoBehaviour {
 					// 100 per second.
 					target.SendMessage("RestHealthLaser",damage*Time.deltaTime);
 					var zPosition = target.transform.position - rocket.position;
-					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0,0,Mathf.Abs(zPosition.z)));
+					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0,0,zPosition.magnitude));
 					
 					// Sound and hit effect play only on a change of target, not every frame.
 					if(lastTarget!= target){

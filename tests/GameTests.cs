@@ -134,7 +134,7 @@ public class TurretTests : SceneTest
 	[Fact]
 	public void LaserBurnsPerSecondAndHurtsOncePerTarget()
 	{
-		Enemy e = Foe(new Vector3(0, 0, 3));
+		Enemy e = Foe(new Vector3(3, 0, 0));
 		TurretControl t = Build("red");
 		t.damage = 20;
 		Host.Run(1.2f);
@@ -300,13 +300,15 @@ public class CastleTests : SceneTest
 			for (int i = 0; i < lost; i++) c.SetFlag();
 			c.Won();
 		}
-		Win(1);
-		Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
-		Assert.Equal(4, PlayerPrefs.GetInt("Level2"));
-		Assert.Equal(1, Count("Victoria(Clone)"));
-		Assert.Equal("Victory", c.audio.played[1].name);
 		Win(3);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1"));
+		Assert.Equal(4, PlayerPrefs.GetInt("Level2"));
+		Assert.Equal(1, Count("Victoria(Clone)"));
+		Assert.Equal("Victory", c.audio.played[3].name);
+		Win(1);
+		Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
+		Win(3);
+		Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
 		Win(0);
 		Win(1);
 		Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
