@@ -27,10 +27,9 @@ public class RotateObj : UnityEngine.MonoBehaviour
 			// Bobbing keeps y between -1.25 and -0.75, set absolutely so any other vertical motion
 			// is overwritten.
 			float y = (UnityEngine.Mathf.Sin(UnityEngine.Time.time * speed * 0.1f) * -0.25f) - 1;
-			UnityEngine.Vector3 enumPos = myTransform.position;
-			float enumPosy = y;
-			enumPos.y = enumPosy;
-			myTransform.position = enumPos;
+			UnityEngine.Vector3 position = myTransform.position;
+			position.y = y;
+			myTransform.position = position;
 		}
 	}
 }

@@ -112,24 +112,23 @@ public class SellUpgradeMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual   bool AvailableCash(string turretName, int updateLevel) {
 		bool cond = default(bool);
-		string enumV = turretName;
-		if (enumV == "Martillo")
+		if (turretName == "Martillo")
 		{
 			if (game.cash >= g.martillo.price[updateLevel].x) cond = true;
 		}
-		else if (enumV == "Arbalet")
+		else if (turretName == "Arbalet")
 		{
 			if (game.cash >= g.arbalet.price[updateLevel].x) cond = true;
 		}
-		else if (enumV == "Laser")
+		else if (turretName == "Laser")
 		{
 			if (game.cash >= g.laser.price[updateLevel].x) cond = true;
 		}
-		else if (enumV == "Catapult")
+		else if (turretName == "Catapult")
 		{
 			if (game.cash >= g.catapult.price[updateLevel].x) cond = true;
 		}
-		else if (enumV == "MagicHouse")
+		else if (turretName == "MagicHouse")
 		{
 			if (game.cash >= g.magic.price[updateLevel].x) cond = true;
 		}
