@@ -93,12 +93,11 @@ public class BannerManager : MonoBehaviour
         BannerSysVars.loadedBanner = true;
         guiTexture.texture = texture;
 
-        GameObject go = gameObject;
         Hashtable  args = new Hashtable();
         // Slides from y -1 to y 0.5 over one second.
         args.Add ("y",.5f );
         args.Add ("time", 1);
-       iTween.MoveTo(go, args);
+       iTween.MoveTo(gameObject, args);
 	}
 
     public void SetURL(string u)

@@ -27,16 +27,15 @@ public class Defeat : MonoBehaviour
         // throws here.
         tip.texture = tips[Random.Range(0, tips.Length)];
 
-        StartCoroutine(Valod());
+        StartCoroutine(SlideIn());
 	}
 	
-	 public IEnumerator Valod()
+	 public IEnumerator SlideIn()
     {
-        GameObject go = gameObject;
         Hashtable args = new Hashtable();
         args.Add("y", 0.5f);
         args.Add("time", 0.5f);
-        iTween.MoveTo(go, args);
+        iTween.MoveTo(gameObject, args);
         // Waits for the half second slide to end before freezing time, since iTween stops once
         // timeScale is 0.
         yield return new WaitForSeconds(0.5f);

@@ -102,19 +102,18 @@ public class Enciclopedia : MonoBehaviour
 
        
         // Called directly; no coroutine is needed as nothing waits on the slide.
-        Valod();
+        SlideIn();
 	}
 	
 	 /// <summary>
 	 /// Slides the panel to screen middle over half a second, with game time left running.
 	 /// </summary>
-	 public void Valod()
+	 public void SlideIn()
     {
-        GameObject go = gameObject;
         Hashtable args = new Hashtable();
         args.Add("y", 0.5f);
         args.Add("time", 0.5f);
-        iTween.MoveTo(go, args);      
+        iTween.MoveTo(gameObject, args);      
     }	
 	
 	 public void Update () {

@@ -40,10 +40,10 @@ public class Pausa : UnityEngine.MonoBehaviour
 		arestart = this.restart.texture;
 		amenu = this.menu.texture;
 		
-		StartCoroutine(Valod());
+		StartCoroutine(SlideIn());
 	}
 	
-	public virtual  System.Collections.IEnumerator Valod() {
+	public virtual  System.Collections.IEnumerator SlideIn() {
 		iTween.MoveTo(this.gameObject, new Boo.Lang.Hash() { { "y", 0.5f }, { "time", 0.5f } });
 		yield return new UnityEngine.WaitForSeconds(0.5f);
 		// Time stops only after the 0.5 s slide so the tween can finish; WaitForSeconds would not
