@@ -7,9 +7,9 @@ public class SpeedText : MonoBehaviour {
 		Destroy(gameObject,2);
 		// Counts showings of this text in "holdit"; the stored value stops rising once it reaches
 		// 3.
-		int dinero = PlayerPrefs.GetInt("holdit");
-		dinero++;
-		if(dinero<4)
-			PlayerPrefs.SetInt("holdit",dinero);
+		int timesShown = PlayerPrefs.GetInt("holdit");
+		timesShown++;
+		if(timesShown<4)
+			PlayerPrefs.SetInt("holdit",timesShown);
 	}
 }

@@ -25,7 +25,7 @@ public class TurretControl : MonoBehaviour {
 	
 	public int weaponType = 0;
 	public int damage;
-	private Transform rocketSlots;
+	private Transform loadedRocket;
 	public bool rocketCanFire = false;
 	public float rocketReloadTime;
 	private float reloadTime;
@@ -133,8 +133,8 @@ public class TurretControl : MonoBehaviour {
 					// Laser damage is per second scaled by frame time, so damage 100 gives about
 					// 100 per second.
 					target.SendMessage("RestHealthLaser",damage*Time.deltaTime);
-					var zPosition = target.transform.position - rocket.position;
-					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0,0,zPosition.magnitude));
+					var toTarget = target.transform.position - rocket.position;
+					((LineRenderer)rocket.GetComponent(typeof(LineRenderer))).SetPosition(1, new Vector3(0,0,toTarget.magnitude));
 					
 					// Sound and hit effect play only on a change of target, not every frame.
 					if(lastTarget!= target){
@@ -147,17 +147,17 @@ public class TurretControl : MonoBehaviour {
 			}else if (weaponType ==1 || weaponType ==4){
 				//weaponType == 4 is Hammer
 				reloadTime = rocketReloadTime/updateLevel;
-				if(rocketSlots != null && rocketCanFire){
+				if(loadedRocket != null && rocketCanFire){
 					StartCoroutine(Fire());
 					rocketCanFire = false;
-				}else if(rocketSlots == null){
+				}else if(loadedRocket == null){
 					// With no projectile loaded one is made and held under the spawn point;
 					// hammers keep the spawn rotation.
 					if(weaponType == 4)
-						rocketSlots = (Transform)Instantiate(rocket,rsp.position,rsp.rotation);
+						loadedRocket = (Transform)Instantiate(rocket,rsp.position,rsp.rotation);
 					else
-						rocketSlots = (Transform)Instantiate(rocket,rsp.position,Quaternion.identity);
-					rocketSlots.parent = rsp;
+						loadedRocket = (Transform)Instantiate(rocket,rsp.position,Quaternion.identity);
+					loadedRocket.parent = rsp;
 				}else{
 					// controlTime fills from 0 to 1 over reloadTime seconds, then firing is
 					// allowed.
@@ -185,12 +185,12 @@ public class TurretControl : MonoBehaviour {
 					if(isReady){
 						reloadTime = rocketReloadTime/updateLevel;
 						
-						if(rocketSlots == null){
+						if(loadedRocket == null){
 							if(weaponType == 4)
-								rocketSlots = (Transform)Instantiate(rocket,rsp.position,rsp.rotation);
+								loadedRocket = (Transform)Instantiate(rocket,rsp.position,rsp.rotation);
 							else
-								rocketSlots = (Transform)Instantiate(rocket,rsp.position,Quaternion.identity);
-							rocketSlots.parent = rsp;
+								loadedRocket = (Transform)Instantiate(rocket,rsp.position,Quaternion.identity);
+							loadedRocket.parent = rsp;
 						}else if(!rocketCanFire){
 							if(controlTime<1)
 								controlTime += 1/reloadTime * Time.deltaTime;
@@ -308,9 +308,9 @@ public class TurretControl : MonoBehaviour {
 				if(weaponType == 3)
 					rocket.gameObject.SetActiveRecursively(false);
 				
-				if(rocketSlots!=null){
-					Destroy(rocketSlots.gameObject);
-					rocketSlots = null;
+				if(loadedRocket!=null){
+					Destroy(loadedRocket.gameObject);
+					loadedRocket = null;
 				}
 			}else if(updateLevel==3){
 				
@@ -329,9 +329,9 @@ public class TurretControl : MonoBehaviour {
 				if(weaponType ==3)
 					rocket.gameObject.SetActiveRecursively(false);
 				
-				if(rocketSlots!=null){
-					Destroy(rocketSlots.gameObject);
-					rocketSlots = null;
+				if(loadedRocket!=null){
+					Destroy(loadedRocket.gameObject);
+					loadedRocket = null;
 				}
 				}
 			// Hammer gains 25 damage and laser 100 per upgrade; arbalet damage stays as it is.
@@ -350,14 +350,14 @@ public class TurretControl : MonoBehaviour {
 	//fire anim
 	public IEnumerator Fire(){
 		// A null parent means this projectile was already launched.
-		if(rocketSlots.parent!=null){
+		if(loadedRocket.parent!=null){
 			yield return new WaitForSeconds(0.1f);
 			// Unparents after a short delay so the projectile stops following the turret.
-			rocketSlots.parent = null;
+			loadedRocket.parent = null;
 			if(weaponType ==1){
 				//arbalet turret movement
 				mount.animation.Play();
-				rocketSlots.SendMessage("SetPath",path);
+				loadedRocket.SendMessage("SetPath",path);
 				//arbalet sound
 				if(GlobalVars.sound)
 					audio.Play();
@@ -368,7 +368,7 @@ public class TurretControl : MonoBehaviour {
 			}
 			
 			// SetDamage starts the projectile's flight, so it must come after SetPath.
-			rocketSlots.SendMessage("SetDamage",damage);
+			loadedRocket.SendMessage("SetDamage",damage);
 			
 		}
 	}
