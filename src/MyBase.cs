@@ -11,7 +11,7 @@ public class MyBase : UnityEngine.MonoBehaviour
 	public UnityEngine.Transform leftDoor;
 	public UnityEngine.Transform rightDoor;
 	
-	float dt;
+	float gateOpenTime;
 	int f;
 	
 	UnityEngine.Quaternion leftDoorOrg;
@@ -92,12 +92,12 @@ public class MyBase : UnityEngine.MonoBehaviour
 				euler.y = rightDoorAngle;
 				rotation.eulerAngles = euler;
 				this.rightDoor.rotation = rotation;
-				dt = UnityEngine.Time.time;
+				gateOpenTime = UnityEngine.Time.time;
 				this.lastHit = hit.transform;
 				if (GlobalVars.sound) audio.PlayOneShot(this.gateOpen);
 			}
 		}
-		else if (!((UnityEngine.Time.time - dt) <= 1))
+		else if (!((UnityEngine.Time.time - gateOpenTime) <= 1))
 		{
 			if (this.leftDoor.rotation != leftDoorOrg)
 			{
